@@ -108,6 +108,7 @@ public partial class Install : LocalPage, IRequiresSessionState
                             webConfig.Save();
                             dbc.AddParameterWithValue("@pass", Utils.SaltPassword(admin1Password, salt));
                             dbc.ExecuteNonQuery();
+                            this.Unload += delegate { this.Response.Flush(); HttpRuntime.UnloadAppDomain(); }; // Mono reads the saved settings once the application restarts
                         }
                         catch
                         {
@@ -286,6 +287,7 @@ public partial class Install : LocalPage, IRequiresSessionState
                         db.AddDummyData();
 
                         webConfig.Save();
+                        this.Unload += delegate { this.Response.Flush(); HttpRuntime.UnloadAppDomain(); }; // Mono reads the saved settings once the application restarts
 
                         // Reload the configuration file in order to verify setup status.
                         webConfig = WebConfigurationManager.OpenWebConfiguration("~");

@@ -1,0 +1,6 @@
+/// <summary>
+/// Form object for application properties
+/// </summary>
+public class RBApplication
+{
+}
