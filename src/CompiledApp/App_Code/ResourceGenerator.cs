@@ -227,7 +227,7 @@ public static class ResourceGenerator
     }
 
     /// <summary>
-    /// Sends a file to the browser as an attachment, alone or inside a .zip of the same name, and ends the request.
+    /// Sends a file to the browser as an attachment, alone or inside a .zip of the same name, as the whole answer to the request.
     /// </summary>
     private static void SendFile(byte[] content, string fileName, string contentType, bool zip)
     {
@@ -251,6 +251,8 @@ public static class ResourceGenerator
         response.ContentType = contentType;
         response.AddHeader("Content-Disposition", "attachment; filename=" + fileName);
         response.BinaryWrite(content);
-        response.End();
+        response.Flush();
+        response.SuppressContent = true;
+        HttpContext.Current.ApplicationInstance.CompleteRequest();
     }
 }
