@@ -72,8 +72,21 @@ start() {
     python3 stubs/translate_server.py "$TRANSLATE_PORT" >"$RUN/translate.log" 2>&1 &
     echo $! >"$RUN/translate.pid"
 
+    # The FastCGI server runs from a copy whose config keeps the process alive when a worker thread of a page
+    # (restore, machine translation) throws, as ASP.NET's legacyUnhandledExceptionPolicy does for IIS.
+    mkdir -p "$RUN/fastcgi"
+    cp /usr/lib/mono/4.5/fastcgi-mono-server4.exe "$RUN/fastcgi/"
+    cat >"$RUN/fastcgi/fastcgi-mono-server4.exe.config" <<CONF
+<?xml version="1.0" encoding="utf-8"?>
+<configuration>
+    <dllmap dll="fpm_helper" target="libfpm_helper.so"/>
+    <runtime>
+        <legacyUnhandledExceptionPolicy enabled="1"/>
+    </runtime>
+</configuration>
+CONF
     rm -rf "/tmp/$(id -un)-temp-aspnet-0"
-    fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" >"$RUN/fastcgi.log" 2>&1 &
+    mono "$RUN/fastcgi/fastcgi-mono-server4.exe" /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" >"$RUN/fastcgi.log" 2>&1 &
     echo $! >"$RUN/fastcgi.pid"
 
     mkdir -p "$RUN/nginx"

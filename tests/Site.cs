@@ -103,6 +103,59 @@ namespace ResourceBlender.Tests
         }
 
         /// <summary>
+        /// Posts back as ASP.NET AJAX does for a control inside an UpdatePanel (a button given with its value, else a timer),
+        /// then updates the page as the browser would: the panel's contents and the hidden fields.
+        /// </summary>
+        public string AsyncPostBack(string panel, string control, params string[] nameValues)
+        {
+            string scriptManager = Regex.Match(Html, "PageRequestManager._initialize\\('([^']*)'").Groups[1].Value;
+            string panelName = Regex.Match(Html, "'[tf]([^']*" + Regex.Escape(panel) + ")'").Groups[1].Value;
+            Match named = Regex.Match(Html, "(name=|\"uniqueID\":)\"([^\"]*" + Regex.Escape(control) + ")\"");
+            string controlName = named.Groups[2].Value;
+            bool button = named.Groups[1].Value == "name=";
+            List<string> values = new List<string>() { scriptManager, panelName + "|" + controlName, "__ASYNCPOST", "true", "__EVENTTARGET", button ? "" : controlName, "__EVENTARGUMENT", "" };
+            if (button)
+            {
+                values.AddRange(new[] { controlName, "x" });
+            }
+            values.AddRange(nameValues);
+            string page = Html;
+            client.DefaultRequestHeaders.Add("X-MicrosoftAjax", "Delta=true");
+            try
+            {
+                PostBack(values.ToArray());
+            }
+            finally
+            {
+                client.DefaultRequestHeaders.Remove("X-MicrosoftAjax");
+            }
+
+            string delta = Html;
+            for (int i = 0; i < delta.Length; )
+            {
+                string[] head = delta.Substring(i).Split(new[] { '|' }, 4);
+                string content = delta.Substring(i + head[0].Length + head[1].Length + head[2].Length + 3, int.Parse(head[0]));
+                i += head[0].Length + head[1].Length + head[2].Length + 4 + content.Length;
+                if (head[1] == "updatePanel")
+                {
+                    int start = page.IndexOf(">", page.IndexOf("<div id=\"" + head[2] + "\"")) + 1;
+                    int end = start;
+                    for (int depth = 1; depth > 0; end++)
+                    {
+                        depth += page.Substring(end).StartsWith("<div") ? 1 : page.Substring(end).StartsWith("</div>") ? -1 : 0;
+                    }
+                    page = page.Substring(0, start) + content + page.Substring(end - 1);
+                }
+                else if (head[1] == "hiddenField")
+                {
+                    page = Regex.Replace(page, "(id=\"" + head[2] + "\" value=\")[^\"]*", m => m.Groups[1].Value + WebUtility.HtmlEncode(content));
+                }
+            }
+            Html = page;
+            return delta;
+        }
+
+        /// <summary>
         /// The full name of the form field whose name ends with the given text.
         /// </summary>
         public string FullName(string end)

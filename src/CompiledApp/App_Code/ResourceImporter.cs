@@ -14,7 +14,7 @@ public static class ResourceImporter
     /// </summary>
     /// <param name="statusChanged">Receives the progress</param>
     /// <param name="doc">The backup</param>
-    /// <param name="clear">true when the tables were just emptied, so no row can exist already</param>
+    /// <param name="clear">true when the tables were just created again: each is emptied before its rows are written</param>
     public static void ImportXMLBackup(StatusMessage.StatusChangedEventHandler statusChanged, XmlDocument doc, bool clear, bool applications, bool elements, bool resources, bool users, bool templates)
     {
         Database db = new Database();
@@ -52,13 +52,23 @@ public static class ResourceImporter
     }
 
     /// <summary>
-    /// Writes each row of one table of a backup, replacing the row with the same key unless the table was cleared.
+    /// Writes each row of one table of a backup into it, emptied first when cleared, else replacing the row with the same key.
     /// </summary>
     /// <param name="keys">The columns of the table's primary key</param>
     private static void ImportTable(StatusMessage.StatusChangedEventHandler statusChanged, Database db, XmlDocument doc, bool clear, string table, string rowName, params string[] keys)
     {
         statusChanged(new StatusMessage(string.Format(Resources.UIStrings.RestoringName, table), StatusMessage.StatusMessageType.Status));
         int rowNumber = 0, restored = 0;
+
+        if (clear)
+        {
+            // The table holds exactly the backup's rows: none of those that creating it put in
+            using (Database.Command cmd = db.CreateCommand())
+            {
+                cmd.CommandText = "DELETE FROM " + db.TablePrefix + table;
+                cmd.ExecuteNonQuery();
+            }
+        }
 
         foreach (XmlNode row in doc.SelectNodes("/resourceblender/" + table + "/" + rowName))
         {
