@@ -104,7 +104,7 @@ namespace ResourceBlender.Tests
 
         /// <summary>
         /// Posts back as ASP.NET AJAX does for a control inside an UpdatePanel (a button given with its value, else a timer),
-        /// then updates the page as the browser would: the panel's contents and the hidden fields.
+        /// then updates the page as the browser would: the panel's contents, the hidden fields and the startup scripts.
         /// </summary>
         public string AsyncPostBack(string panel, string control, params string[] nameValues)
         {
@@ -145,6 +145,10 @@ namespace ResourceBlender.Tests
                         depth += page.Substring(end).StartsWith("<div") ? 1 : page.Substring(end).StartsWith("</div>") ? -1 : 0;
                     }
                     page = page.Substring(0, start) + content + page.Substring(end - 1);
+                }
+                else if (head[1] == "scriptStartupBlock")
+                {
+                    page += content;
                 }
                 else if (head[1] == "hiddenField")
                 {

@@ -1,0 +1,112 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace ResourceBlender.Tests
+{
+    [Collection("Site")]
+    public class MachineTranslateTests
+    {
+        /// <summary>
+        /// Translates Sample App's resources from English (United States) to German (Germany) as English to German,
+        /// then lets the timer poll the progress until the translation is done.
+        /// </summary>
+        static string Translate(Site site, string ifExists, bool verbose)
+        {
+            site.Get("/ResourceBlender.NET/MachineTranslate.aspx");
+            site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", "de-DE", "$lstDestinationType", "de",
+                "$radIfExists", ifExists, "$chkVerbose", verbose ? "on" : null);
+            for (int i = 0; i < 60 && site.Html.Contains("imgProgress"); i++)
+            {
+                Thread.Sleep(500);
+                site.AsyncPostBack("$updRadApplication", "$tmrProgress");
+            }
+            Assert.True(!site.Html.Contains("imgProgress"), site.Html);
+            return site.Html;
+        }
+
+        static DataTable German()
+        {
+            return Site.Query("SELECT resourceid, translation, translatorcomment FROM rb_resources WHERE language = 'de-DE' ORDER BY resourceid");
+        }
+
+        /// <summary>
+        /// Runs the translation stand-in as the site's translation service, knowing only the given languages (all when null).
+        /// </summary>
+        static void StartTranslationService(string languages)
+        {
+            string pidFile = Path.Combine(Site.RunFolder, "translate.pid");
+            try
+            {
+                Process.GetProcessById(int.Parse(File.ReadAllText(pidFile).Trim())).Kill();
+                Thread.Sleep(500);
+            }
+            catch (ArgumentException)
+            {
+            }
+            Process service = Process.Start("python3", Path.Combine(Site.RunFolder, "..", "..", "stubs", "translate_server.py") + " "
+                + Environment.GetEnvironmentVariable("RB_TRANSLATE_PORT") + (languages == null ? "" : " --languages " + languages));
+            File.WriteAllText(pidFile, service.Id.ToString());
+            Thread.Sleep(1000);
+        }
+
+        [Fact]
+        public void TranslatesResourcesThroughTheServiceAndStoresThem()
+        {
+            Site site = Site.Installed();
+            Site.Execute("DELETE FROM rb_resources WHERE language = 'de-DE'");
+
+            string progress = Translate(site, "leave", false);
+            Assert.Contains("Found 5 resources to translate", progress);
+            Assert.Contains("Translated 5 resources from English (United States) (as English) to German (Germany) (as German).", progress);
+            DataTable german = German();
+            Assert.Equal(5, german.Rows.Count);
+            Assert.Equal("[de] Translate Me!", german.Rows[0]["translation"]);
+            Assert.All(german.Rows.Cast<DataRow>(), row => Assert.Equal("Automatically translated using Google", row["translatorcomment"]));
+
+            Assert.Contains("No resources were found to translate.", Translate(site, "leave", false));
+
+            Site.Execute("UPDATE rb_resources SET translation = 'Schliessen' WHERE language = 'de-DE' AND resourceid = 20003");
+            progress = Translate(site, "overwrite", true);
+            Assert.Contains("Wrote the translation of resource #20003", progress);
+            Assert.Contains("Close => [de] Close", progress);
+            Assert.Equal("[de] Close", German().Rows[3]["translation"]);
+        }
+
+        [Fact]
+        public void SameLanguageOnBothSidesIsRefused()
+        {
+            Site site = Site.Installed();
+            Site.Execute("DELETE FROM rb_resources WHERE language = 'de-DE'");
+            site.Get("/ResourceBlender.NET/MachineTranslate.aspx");
+            site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", "en-US", "$lstDestinationType", "de");
+            Assert.Contains("The source and destination languages must differ.", site.Html);
+            Assert.DoesNotContain("imgProgress", site.Html);
+            Thread.Sleep(1000);
+            Assert.Equal(0, German().Rows.Count);
+        }
+
+        [Fact]
+        public void AnswerOtherThan200IsReportedAndNotStored()
+        {
+            Site site = Site.Installed();
+            Site.Execute("DELETE FROM rb_resources WHERE language = 'de-DE'");
+            StartTranslationService("en");
+            try
+            {
+                string progress = Translate(site, "leave", false);
+                Assert.Contains("<li class=\"error\">Could not translate resource #20000: status 400, invalid translation language pair</li>", progress);
+                Assert.Contains("Translated 0 resources", progress);
+                Assert.Equal(0, German().Rows.Count);
+            }
+            finally
+            {
+                StartTranslationService(null);
+            }
+        }
+    }
+}
