@@ -130,8 +130,9 @@ run_tests() {
     status=0
     packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
     mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
-        out/bin/ResourceBlender.Tests/Release/net48/ResourceBlender.Tests.dll -parallel none || status=$?
+        out/bin/ResourceBlender.Tests/Release/net48/ResourceBlender.Tests.dll -parallel none -xml "$RUN/tests.xml" || status=$?
     stop
+    python3 -c 'import sys, xml.etree.ElementTree as t; a = t.parse(sys.argv[1]).find("assembly"); print(a.get("passed"), "passed,", a.get("failed"), "failed")' "$RUN/tests.xml"
     return $status
 }
 
