@@ -89,6 +89,18 @@ namespace ResourceBlender.Tests
             Assert.Contains("<strong>URL:</strong> /LastErrorProbe.aspx?fail=yes<br />", recorded);
             Assert.Contains("<strong>Error Message:</strong> probe failure<br />", recorded);
             Assert.Contains("<strong>fail:</strong> yes<br />", recorded);
+
+            // Markup in the request is recorded as text
+            try
+            {
+                site.Get("/LastErrorProbe.aspx?note=<b>bold</b>");
+            }
+            catch (Exception)
+            {
+            }
+            recorded = site.Get("/LastErrorProbe.aspx");
+            Assert.Contains("<strong>note:</strong> &lt;b&gt;bold&lt;/b&gt;<br />", recorded);
+            Assert.DoesNotContain("<b>", recorded);
         }
     }
 }

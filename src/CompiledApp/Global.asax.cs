@@ -28,25 +28,25 @@ namespace ASP {
             StringBuilder errMessage = new StringBuilder("<strong>Status Code: </strong>")
                 .Append(Response.StatusCode)
                 .Append("<br /><strong>Path:</strong> ")
-                .Append(Request.Path)
+                .Append(HttpUtility.HtmlEncode(Request.Path))
                 .Append("<br /><strong>URL:</strong> ")
-                .Append(Request.RawUrl)
+                .Append(HttpUtility.HtmlEncode(Request.RawUrl))
                 .Append("<br /><br /><strong>Error Message:</strong> ")
-                .Append(err.Message)
+                .Append(HttpUtility.HtmlEncode(err.Message))
                 .Append("<br /><strong>Error Source:</strong> ")
                 .Append(err.Source)
                 .Append("<br /><strong>Error Target Site:</strong> ")
                 .Append(err.TargetSite)
                 .Append("<br /><br /><strong>QueryString Data</strong><br />");
             for (int i = 0; i < Context.Request.QueryString.Count; i++) {
-                errMessage.Append("<strong>").Append(Context.Request.QueryString.Keys[i])
-                    .Append(":</strong> ").Append(Context.Request.QueryString[i])
+                errMessage.Append("<strong>").Append(HttpUtility.HtmlEncode(Context.Request.QueryString.Keys[i]))
+                    .Append(":</strong> ").Append(HttpUtility.HtmlEncode(Context.Request.QueryString[i]))
                     .Append("<br />");
             }
             errMessage.Append("<br /><strong>Post Data</strong><br />");
             for (int i = 0; i < Context.Request.Form.Count; i++) {
-                errMessage.Append("<strong>").Append(Context.Request.Form.Keys[i])
-                    .Append(":</strong> ").Append(Context.Request.Form[i])
+                errMessage.Append("<strong>").Append(HttpUtility.HtmlEncode(Context.Request.Form.Keys[i]))
+                    .Append(":</strong> ").Append(HttpUtility.HtmlEncode(Context.Request.Form[i]))
                     .Append("<br />");
             }
             HttpContext.Current.Cache["lasterr"] = errMessage.ToString();
