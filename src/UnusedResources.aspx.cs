@@ -255,6 +255,7 @@ public partial class UnusedResources : LocalPage
         {
             string delInClause = db.GenerateInClause("resourceid", selected, false);
             Session["ids"] = delInClause; // store for use on delete button click
+            this.ViewState["transid"] = null; // a cancelled single delete must not win over the selection
 
             cmd.CommandText = "SELECT COUNT(language) FROM " + db.TablePrefix + "resources WHERE " + delInClause;
 

@@ -68,6 +68,15 @@ namespace ResourceBlender.Tests
             site.PostBack("$btnCancelDelete", "x");
             Assert.Contains("12 unused resources in English (United States)", site.Html);
             Assert.Equal(13, Site.Query("SELECT * FROM rb_resources WHERE resourceid >= 30000").Rows.Count);
+
+            // A single delete prompt cancelled, then two selected rows deleted: the selected ones go, the cancelled one stays
+            string deleteButton = site.FullName("$grdFindUnused$ctl04$btnDelete");
+            site.PostBack(deleteButton + ".x", "1", deleteButton + ".y", "1");
+            site.PostBack("$btnCancelDelete", "x");
+            site.PostBack("$grdFindUnused$ctl02$chkSelect", "on", "$grdFindUnused$ctl03$chkSelect", "on", "$btnDeleteSelected", "x");
+            site.PostBack("$btnOk", "x");
+            Assert.Equal(0, Site.Query("SELECT * FROM rb_resources WHERE resourceid IN (30001, 30002)").Rows.Count);
+            Assert.Equal(2, Site.Query("SELECT * FROM rb_resources WHERE resourceid = 30003").Rows.Count);
         }
     }
 }
