@@ -20,7 +20,7 @@ namespace ResourceBlender.Tests
             site.Get("/ResourceBlender.NET/MachineTranslate.aspx");
             site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", "de-DE", "$lstDestinationType", "de",
                 "$radIfExists", ifExists, "$chkVerbose", verbose ? "on" : null);
-            for (int i = 0; i < 60 && site.Html.Contains("imgProgress"); i++)
+            for (int i = 0; i < 360 && site.Html.Contains("imgProgress"); i++)
             {
                 Thread.Sleep(500);
                 site.AsyncPostBack("$updRadApplication", "$tmrProgress");
@@ -75,6 +75,28 @@ namespace ResourceBlender.Tests
             Assert.Contains("Wrote the translation of resource #20003", progress);
             Assert.Contains("Close => [de] Close", progress);
             Assert.Equal("[de] Close", German().Rows[3]["translation"]);
+        }
+
+        [Fact]
+        public void MoreThanSixtyFourResourcesAreAllTranslated()
+        {
+            Site site = Site.Installed();
+            Site.Execute("DELETE FROM rb_resources WHERE language = 'de-DE'");
+            for (int i = 40000; i < 40060; i++)
+            {
+                Site.Execute(string.Format("INSERT INTO rb_elements (applicationid, bundle, elementname, resourceid) VALUES ('HJ1556', 'L49181', 'Many{0}', {0}); "
+                    + "INSERT INTO rb_resources (resourceid, language, translation) VALUES ({0}, 'en-US', 'Text {0}')", i));
+            }
+            try
+            {
+                string progress = Translate(site, "leave", false);
+                Assert.Contains("Translated 65 resources", progress);
+                Assert.Equal(65, German().Rows.Count);
+            }
+            finally
+            {
+                Site.Execute("DELETE FROM rb_elements WHERE resourceid >= 40000; DELETE FROM rb_resources WHERE resourceid >= 40000");
+            }
         }
 
         [Fact]

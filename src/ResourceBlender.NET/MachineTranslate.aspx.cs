@@ -374,9 +374,11 @@ public partial class MachineTranslate : LocalPage
 
             db.CloseConnection();
 
-            // wait until all threads are done - we have to do it this way
-            // because thread pool only supports 64 simultaneous threads
-            WaitHandle.WaitAll(translationsDone);
+            // wait until all threads are done - one handle at a time,
+            // because WaitAll only accepts up to 64 handles
+            foreach (ManualResetEvent done in translationsDone) {
+                done.WaitOne();
+            }
 
             del(new StatusMessage("\n" + Resources.UIStrings.TranslationDoneStoring, StatusMessage.StatusMessageType.Status));
             db.OpenConnection();
