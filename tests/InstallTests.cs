@@ -34,6 +34,13 @@ namespace ResourceBlender.Tests
             Assert.Contains("StartNextButton", site.Html);
             Assert.Equal(0, Site.Query("SHOW TABLES").Rows.Count);
 
+            // The tables can't be created (a table prefix too long for their names): the message, and the wizard stays on the database step
+            site.PostBack("$StartNextButton", "Next", "$txtHost", "127.0.0.1", "$txtPort", System.Environment.GetEnvironmentVariable("RB_DB_PORT"),
+                "$txtUser", System.Environment.GetEnvironmentVariable("RB_DB_USER"), "$txtPassword", System.Environment.GetEnvironmentVariable("RB_DB_PASSWORD"),
+                "$txtDatabaseName", System.Environment.GetEnvironmentVariable("RB_DB_NAME"), "$txtTablePrefix", new string('x', 60));
+            Assert.Contains("Could not create the tables: ", site.Html);
+            Assert.Contains("StartNextButton", site.Html);
+
             site.Install("admin", "secret");
             Assert.Contains("href=\"/Default.aspx\"", site.Html);
             foreach (string table in new[] { "applications", "bundles", "elements", "resources", "resourcecomments", "users", "templates" })

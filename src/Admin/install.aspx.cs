@@ -217,6 +217,7 @@ public partial class Install : LocalPage, IRequiresSessionState
                         {
                             this.lblError.Text = string.Format(Resources.Errors.ErrorCreatingTables, ex.Message);
                             pnlError.Visible = true;
+                            e.Cancel = true;
                         }
                     }
                     else
