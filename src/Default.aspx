@@ -4,8 +4,8 @@
     <ul id="dashboard">
         <li><asp:HyperLink runat="server" NavigateUrl="~/CreateVariant.aspx" Text="<%$ Resources:UIStrings, CreateVariant %>" /></li>
         <li><asp:HyperLink runat="server" NavigateUrl="~/ResourcesOffline.aspx" Text="<%$ Resources:UIStrings, ExportForOfflineEditing %>" /></li>
-        <li><asp:HyperLink runat="server" NavigateUrl="~/Pages/Admin/Backup.aspx" Text="<%$ Resources:UIStrings, BackupRestore %>" /></li>
+        <li><asp:HyperLink runat="server" NavigateUrl="~/Admin/Backup.aspx" Text="<%$ Resources:UIStrings, BackupRestore %>" /></li>
         <li><asp:HyperLink runat="server" NavigateUrl="~/UnusedResources.aspx" Text="<%$ Resources:UIStrings, UnusedResources %>" /></li>
-        <li><asp:HyperLink runat="server" NavigateUrl="~/ResourceBlender.NET/MachineTranslate.aspx" Text="<%$ Resources:UIStrings, AutomaticTranslation %>" /></li>
+        <li><asp:HyperLink runat="server" NavigateUrl="~/MachineTranslate.aspx" Text="<%$ Resources:UIStrings, AutomaticTranslation %>" /></li>
     </ul>
 </asp:Content>

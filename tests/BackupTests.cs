@@ -30,7 +30,7 @@ namespace ResourceBlender.Tests
         /// </summary>
         static string Restore(Site site, string file, params string[] options)
         {
-            site.Get("/Pages/Admin/Backup.aspx");
+            site.Get("/Admin/Backup.aspx");
             site.PostBack(options.Concat(new[] { "$btnRestore", "Upload", "$uplBackupfile", "file:" + file }).ToArray());
             site.AsyncPostBack("$updRestore", "$btnStartRestore");
             for (int i = 0; i < 60 && site.Html.Contains("imgProgress"); i++)
@@ -47,7 +47,7 @@ namespace ResourceBlender.Tests
         {
             Site site = Site.Installed();
             string before = Snapshot();
-            site.Get("/Pages/Admin/Backup.aspx");
+            site.Get("/Admin/Backup.aspx");
             site.PostBack("$btnBackup", "Backup");
             Assert.EndsWith(".zip", site.Response.Content.Headers.ContentDisposition.FileName);
             string zip = Path.GetTempFileName() + ".zip", xml = Path.ChangeExtension(zip, ".xml");
@@ -75,22 +75,22 @@ namespace ResourceBlender.Tests
         public void MissingChoicesAndFilesAreReported()
         {
             Site site = Site.Installed();
-            site.Get("/Pages/Admin/Backup.aspx");
+            site.Get("/Admin/Backup.aspx");
             site.PostBack("$btnBackup", "Backup", "$chkBakApplications", null, "$chkBakElements", null, "$chkBakTemplates", null, "$chkBakResources", null, "$chkBakUsers", null);
             Assert.Null(site.Response.Content.Headers.ContentDisposition);
             Assert.Contains("Select at least one kind of data to back up.", site.Html);
 
-            site.Get("/Pages/Admin/Backup.aspx");
+            site.Get("/Admin/Backup.aspx");
             site.PostBack("$btnRestore", "Upload");
             Assert.Contains("Choose a backup file to restore.", site.Html);
 
             string text = Path.GetTempFileName() + ".txt";
             File.WriteAllText(text, "not a backup");
-            site.Get("/Pages/Admin/Backup.aspx");
+            site.Get("/Admin/Backup.aspx");
             site.PostBack(RestoreOptions.SelectMany(option => new[] { option, null }).Concat(new[] { "$btnRestore", "Upload", "$uplBackupfile", "file:" + text }).ToArray());
             Assert.Contains("Select at least one kind of data to restore.", site.Html);
 
-            site.Get("/Pages/Admin/Backup.aspx");
+            site.Get("/Admin/Backup.aspx");
             site.PostBack("$btnRestore", "Upload", "$uplBackupfile", "file:" + text);
             Assert.Contains("Error 406: Files of type .txt can", site.Html);
             Assert.DoesNotContain("btnStartRestore", site.Html);

@@ -17,7 +17,7 @@ namespace ResourceBlender.Tests
         /// </summary>
         static string Translate(Site site, string ifExists, bool verbose)
         {
-            site.Get("/ResourceBlender.NET/MachineTranslate.aspx");
+            site.Get("/MachineTranslate.aspx");
             site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", "de-DE", "$lstDestinationType", "de",
                 "$radIfExists", ifExists, "$chkVerbose", verbose ? "on" : null);
             for (int i = 0; i < 360 && site.Html.Contains("imgProgress"); i++)
@@ -104,7 +104,7 @@ namespace ResourceBlender.Tests
         {
             Site site = Site.Installed();
             Site.Execute("DELETE FROM rb_resources WHERE language = 'de-DE'");
-            site.Get("/ResourceBlender.NET/MachineTranslate.aspx");
+            site.Get("/MachineTranslate.aspx");
             site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", "en-US", "$lstDestinationType", "de");
             Assert.Contains("The source and destination languages must differ.", site.Html);
             Assert.DoesNotContain("imgProgress", site.Html);

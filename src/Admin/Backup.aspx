@@ -32,7 +32,7 @@
         </asp:View>
         <asp:View ID="viwStartRestore" runat="server">
             <p><asp:HyperLink ID="lnkNavHomeStep2" runat="server" NavigateUrl="~/Default.aspx" Text="<%$ Resources:UIStrings, Dashboard %>" />
-                <asp:HyperLink ID="lnkNavBackup" runat="server" NavigateUrl="~/Pages/Admin/Backup.aspx" Text="<%$ Resources:UIStrings, BackupRestore %>" /></p>
+                <asp:HyperLink ID="lnkNavBackup" runat="server" NavigateUrl="~/Admin/Backup.aspx" Text="<%$ Resources:UIStrings, BackupRestore %>" /></p>
             <asp:UpdatePanel ID="updRestore" runat="server">
                 <ContentTemplate>
                     <asp:Timer ID="tmrRestore" runat="server" Interval="1000" Enabled="false" OnTick="tmrRestore_Tick" />
