@@ -6,10 +6,7 @@ using System.Web.Security;
 using System.Web.SessionState;
 
 namespace ASP {
-    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public class global_asax : System.Web.HttpApplication {
-        private static bool __initialized;
-        
         private void Application_Start(object sender, EventArgs e)
         {
 	        // Code that runs on application startup
@@ -65,19 +62,6 @@ namespace ASP {
 	        // is set to InProc in the Web.config file. If session mode is set to StateServer 
 	        // or SQLServer, the event is not raised.
 	
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public global_asax() {
-            if ((global_asax.__initialized == false)) {
-                global_asax.__initialized = true;
-            }
-        }
-        
-        protected System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
         }
     }
 }
