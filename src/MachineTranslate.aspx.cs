@@ -8,10 +8,8 @@ using System.Linq;
 using System.Threading;
 using System.Web;
 using System.Web.Configuration;
-using System.Web.Profile;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Galrador.UI;
 
 public partial class MachineTranslate : LocalPage
 {
@@ -38,10 +36,6 @@ public partial class MachineTranslate : LocalPage
 
     static int minWorkerThreads, minIOThreads;
     static int maxWorkerThreads, maxIOThreads;
-
-    // helps with type-safety
-    protected DefaultProfile Profile { get { return (DefaultProfile)Context.Profile; } }
-    protected ASP.global_asax ApplicationInstance { get { return (ASP.global_asax)Context.ApplicationInstance; } }
 
     protected void Page_Load(object sender, EventArgs e) {
         if (!Page.IsPostBack) {
@@ -324,22 +318,22 @@ public partial class MachineTranslate : LocalPage
                 DbDataReader reader = cmd.ExecuteReader();
 
                 int resourceIndex = 0;
-                int threadIndex;
+                int resourceID;
 
                 lock (resources) {
                     resources.Clear();
                 }
 
                 while (reader.Read()) {
-                    threadIndex = -1;
+                    resourceID = -1;
                     try {
-                        threadIndex = int.Parse(reader[0].ToString());
+                        resourceID = int.Parse(reader[0].ToString());
                         lock (resources) {
-                            resources.Add(threadIndex, new PendingTranslation(del, resourceIndex, reader[1].ToString()));
+                            resources.Add(resourceID, new PendingTranslation(del, resourceIndex, reader[1].ToString()));
                         }
                     }
                     catch (Exception ex) {
-                        del(new StatusMessage(string.Format(Resources.Errors.ErrorParsingResourceNumDesc, threadIndex, ex.Message), StatusMessage.StatusMessageType.Error));
+                        del(new StatusMessage(string.Format(Resources.Errors.ErrorParsingResourceNumDesc, resourceID, ex.Message), StatusMessage.StatusMessageType.Error));
                     }
 
                     resourceIndex++;
@@ -485,30 +479,30 @@ public partial class MachineTranslate : LocalPage
     private static void DoTranslation(object obj) {
         int resourceID = (int)obj;
 
-        PendingTranslation dpair;
+        PendingTranslation pending;
         lock (resources) {
-            dpair = resources[resourceID];
+            pending = resources[resourceID];
         }
 
         try {
-            GoogleTranslator.TranslationResponse results = GoogleTranslator.Translate(dpair.NativeText, sourceType, destinationType);
-            dpair.Translation = results;
+            GoogleTranslator.TranslationResponse results = GoogleTranslator.Translate(pending.NativeText, sourceType, destinationType);
+            pending.Translation = results;
 
             if (results.Status == 200) {
-                dpair.LogHandler(new StatusMessage(string.Format(Resources.UIStrings.TranslatedResourceNum, resourceID), StatusMessage.StatusMessageType.Success));
+                pending.LogHandler(new StatusMessage(string.Format(Resources.UIStrings.TranslatedResourceNum, resourceID), StatusMessage.StatusMessageType.Success));
                 if (verbose) {
-                    dpair.LogHandler(new StatusMessage(string.Format("\t{0} => {1}", Utils.TrimText(dpair.NativeText, 30), Utils.TrimText(results.Data.TranslatedText, 30)), StatusMessage.StatusMessageType.Other));
+                    pending.LogHandler(new StatusMessage(string.Format("\t{0} => {1}", Utils.TrimText(pending.NativeText, 30), Utils.TrimText(results.Data.TranslatedText, 30)), StatusMessage.StatusMessageType.Other));
                 }
             }
             else {
-                dpair.LogHandler(new StatusMessage(string.Format(Resources.Errors.ErrorTranslatingResourceNumDesc, resourceID, results.Status, results.Details), StatusMessage.StatusMessageType.Error));
+                pending.LogHandler(new StatusMessage(string.Format(Resources.Errors.ErrorTranslatingResourceNumDesc, resourceID, results.Status, results.Details), StatusMessage.StatusMessageType.Error));
             }
 
             // ensure that we don't spam Google by translating too fast by accident.
             Thread.Sleep(1000);
         }
         finally {
-            translationsDone[dpair.WaitIndex].Set();
+            translationsDone[pending.WaitIndex].Set();
         }
     }
 
@@ -524,17 +518,15 @@ public partial class MachineTranslate : LocalPage
     }
 
     protected void tmrProgress_Tick(object sender, EventArgs e) {
-        FormattedList list = lstProgress;
-
         try {
-            List<ListItem> uploadLog = Session["log"] as List<ListItem>;
+            List<ListItem> log = Session["log"] as List<ListItem>;
 
-            list.Items.Clear();
-            if (uploadLog == null) {
-                uploadLog = new List<ListItem>();
+            lstProgress.Items.Clear();
+            if (log == null) {
+                log = new List<ListItem>();
             }
             else {
-                list.Items.AddRange(uploadLog.ToArray());
+                lstProgress.Items.AddRange(log.ToArray());
             }
 
             if (bool.Parse(Session["workerDone"].ToString())) {
@@ -547,7 +539,7 @@ public partial class MachineTranslate : LocalPage
 
         }
         catch {
-            list.Items.Add(Resources.Errors.ErrorCommunicateServerAborting);
+            lstProgress.Items.Add(Resources.Errors.ErrorCommunicateServerAborting);
             Session.Remove("workerFile");
             Session["workerDone"] = bool.TrueString;
         }
