@@ -28,21 +28,21 @@ using System.Web.UI.WebControls;
 				case ListItemType.Item:
 				    MultiView mv = new MultiView();
 
-				    View m = new View();
-                    mv.Views.Add(m);
+				    View displayView = new View();
+                    mv.Views.Add(displayView);
 
 					Label lbl = new Label();
                     lbl.EnableViewState = false;
                         lbl.DataBinding += new EventHandler(lbl_DataBinding);
-                    m.Controls.Add(lbl);
+                    displayView.Controls.Add(lbl);
 
-                    View t = new View();
+                    View editView = new View();
 
 				    Label label = new Label();
 				    label.EnableViewState = false;
 				    label.Text = "Translation";
 				    label.CssClass = "block";
-				    t.Controls.Add(label);
+				    editView.Controls.Add(label);
 
 					TextBox txt = new TextBox();
 					txt.ID = columnName;
@@ -52,11 +52,11 @@ using System.Web.UI.WebControls;
                     txt.EnableViewState = false;
                     txt.ValidationGroup = "editelement";
                     txt.DataBinding += new EventHandler(txt_DataBinding);
-                    t.Controls.Add(txt);
+                    editView.Controls.Add(txt);
 
 				    Literal spacer = new Literal();
 				    spacer.Text = "<br />";
-				    t.Controls.Add(spacer);
+				    editView.Controls.Add(spacer);
 
 				    HyperLink findResBtn = new HyperLink();
 				    findResBtn.Text = Resources.UIStrings.FindSimilarTranslations;
@@ -64,16 +64,16 @@ using System.Web.UI.WebControls;
 				    findResBtn.CssClass = "findResource blockTrigger";
 				    findResBtn.ToolTip = string.Format(Resources.UIStrings.LookupResourcesUsingTranslation, friendlyName);
                     findResBtn.DataBinding += new EventHandler(btnFindResource_DataBinding);
-				    t.Controls.Add(findResBtn);
+				    editView.Controls.Add(findResBtn);
 
 				    if (twoLetterISOCode != null) {
                         if (twoLetterISOCode == "") {
-                            HyperLink gTranslateBtn2 = new HyperLink();
-                            gTranslateBtn2.Text = Resources.Errors.LanguageNotSupported;
-                            gTranslateBtn2.CssClass = "gTranslateOff blockTrigger";
-                            gTranslateBtn2.ToolTip = string.Format(Resources.Errors.LangNotSupportedGoogle, friendlyName);
-                            gTranslateBtn2.Enabled = false;
-                            t.Controls.Add(gTranslateBtn2);
+                            HyperLink gTranslateOffBtn = new HyperLink();
+                            gTranslateOffBtn.Text = Resources.Errors.LanguageNotSupported;
+                            gTranslateOffBtn.CssClass = "gTranslateOff blockTrigger";
+                            gTranslateOffBtn.ToolTip = string.Format(Resources.Errors.LangNotSupportedGoogle, friendlyName);
+                            gTranslateOffBtn.Enabled = false;
+                            editView.Controls.Add(gTranslateOffBtn);
                         }
                         else {
                             HyperLink gTranslateBtn = new HyperLink();
@@ -82,12 +82,12 @@ using System.Web.UI.WebControls;
                             gTranslateBtn.CssClass = "gTranslate blockTrigger";
                             gTranslateBtn.ToolTip = string.Format(Resources.UIStrings.TranslateUsingNameDesc, this.friendlyName, "Google");
                             gTranslateBtn.DataBinding += new EventHandler(btnFillGoogle_DataBinding);
-                            t.Controls.Add(gTranslateBtn);
+                            editView.Controls.Add(gTranslateBtn);
                         }
 				    }
                         
                     LiteralControl ajax = new LiteralControl("<img src=\"images/ajax-small.gif\" alt=\"" + Resources.UIStrings.Searching + "\" class=\"ajax ajax-small\" />");
-				    t.Controls.Add(ajax);
+				    editView.Controls.Add(ajax);
 
 				    if (defaultLanguage) {
 					    RequiredFieldValidator val = new RequiredFieldValidator();
@@ -97,14 +97,14 @@ using System.Web.UI.WebControls;
 					    val.Display = ValidatorDisplay.Dynamic;
                         val.ValidationGroup = "editelement";
 
-                        t.Controls.Add(val);
+                        editView.Controls.Add(val);
 				    }
 
 				    Label tlabel = new Label();
 				    tlabel.EnableViewState = false;
 				    tlabel.Text = Resources.UIStrings.TranslatorsComment;
 				    tlabel.CssClass = "block";
-				    t.Controls.Add(tlabel);
+				    editView.Controls.Add(tlabel);
 
 					TextBox tcom = new TextBox();
                     tcom.ID = columnName + "-comment";
@@ -113,9 +113,9 @@ using System.Web.UI.WebControls;
 					tcom.Rows = 4;
                     tcom.EnableViewState = false;
                     tcom.ValidationGroup = "editelement";
-                    t.Controls.Add(tcom);
+                    editView.Controls.Add(tcom);
 
-                    mv.Views.Add(t);
+                    mv.Views.Add(editView);
                     mv.ActiveViewIndex = 0;
 
 					container.Controls.Add(mv);
@@ -127,7 +127,7 @@ using System.Web.UI.WebControls;
             TextBox txt = sender as TextBox;
             GridViewRow row = txt.NamingContainer as GridViewRow;
             object obj = DataBinder.Eval(row.DataItem, columnName);
-            if (! (obj == DBNull.Value) ) {
+            if (obj != DBNull.Value) {
 				txt.Text = obj.ToString();
 			} 
 
@@ -142,7 +142,7 @@ using System.Web.UI.WebControls;
             Label lbl = sender as Label;
             GridViewRow row = lbl.NamingContainer as GridViewRow;
             object obj = DataBinder.Eval(row.DataItem, columnName);
-			if (!(obj == DBNull.Value)) {
+			if (obj != DBNull.Value) {
                 string text = obj.ToString();
                 lbl.Text = Utils.TrimText(text, 25);
 				if (text.Length > 25) {
@@ -152,14 +152,14 @@ using System.Web.UI.WebControls;
 		}
 
         private void btnFindResource_DataBinding(object sender, EventArgs e) {
-            HyperLink lbl = sender as HyperLink;
-            GridViewRow row = lbl.NamingContainer as GridViewRow;
-            lbl.ID = "dynfind-" + row.DataItemIndex + '-' + columnName;
+            HyperLink link = sender as HyperLink;
+            GridViewRow row = link.NamingContainer as GridViewRow;
+            link.ID = "dynfind-" + row.DataItemIndex + '-' + columnName;
         }
         protected void btnFillGoogle_DataBinding(object sender, EventArgs e) {
-            HyperLink lbl = sender as HyperLink;
-            GridViewRow row = lbl.NamingContainer as GridViewRow;
-            lbl.ID = "google-" + row.DataItemIndex + '-' + columnName;
+            HyperLink link = sender as HyperLink;
+            GridViewRow row = link.NamingContainer as GridViewRow;
+            link.ID = "google-" + row.DataItemIndex + '-' + columnName;
         }
 		#endregion
 	}
