@@ -34,7 +34,6 @@ public partial class CreateVariant : LocalPage
             using (Database.Command cmd = db.CreateCommand())
             {
                 cmd.CommandText = "SELECT DISTINCT language FROM " + db.TablePrefix + "resources";
-                Database.DataAdapter da = new Database.DataAdapter(cmd);
                 DataTable dt = new DataTable();
                 dt.Columns.Add("language");
                 dt.Columns.Add("englishname");

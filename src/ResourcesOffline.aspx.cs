@@ -68,7 +68,7 @@ public partial class ResourcesOffline : LocalPage, IRequiresSessionState
         using (Database.Command dbc = this.db.CreateCommand())
         {
             dbc.AddParameterWithValue("@id", string.Empty);
-            ListComparer bundleComparer = new ListComparer();
+            ListComparer comparer = new ListComparer();
             List<string> languages = new List<string>();
             List<ListItem> languageListItems = new List<ListItem>();
             List<ListItem> bundleListItems = new List<ListItem>();
@@ -114,7 +114,7 @@ public partial class ResourcesOffline : LocalPage, IRequiresSessionState
                 li.Selected = true;
                 languageListItems.Add(li);
             }
-            languageListItems.Sort(bundleComparer);
+            languageListItems.Sort(comparer);
 
             this.lstLanguages.Items.AddRange(languageListItems.ToArray());
 
@@ -130,7 +130,7 @@ public partial class ResourcesOffline : LocalPage, IRequiresSessionState
                 this.lstLanguages.Enabled = true;
             }
 
-            bundleListItems.Sort(bundleComparer);
+            bundleListItems.Sort(comparer);
             this.lstBundles.Items.AddRange(bundleListItems.ToArray());
 
             if (this.lstBundles.Items.Count == 0)

@@ -53,9 +53,6 @@ public class Backup : LocalPage, IRequiresSessionState
         //Hide errors
         lblRestoreError.Visible = false;
     }
-    public Backup()
-    {
-    }
 
     protected void btnBackup_Click(object sender, EventArgs e)
     {

@@ -235,8 +235,7 @@ public partial class Install : LocalPage, IRequiresSessionState
                     #region Web.config database connection string instructions
 
                     // Obtain the connection string and database type for the web.config file
-                    Database.DatabaseType databaseType = this.dbSelector.Mode;
-                    switch (databaseType)
+                    switch (type)
                     {
                         case Database.DatabaseType.MySQL:
                             databaseConn = new ConnectionStringSettings("Default", conn, "MySql.Data.MySqlClient");
