@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Text;
 using System.Xml;
 
@@ -73,7 +74,9 @@ public static class ResourceImporter
         foreach (XmlNode row in doc.SelectNodes("/resourceblender/" + table + "/" + rowName))
         {
             rowNumber++;
-            using (Database.Command cmd = db.CreateCommand())
+            // The row is replaced in a transaction of its own, so a row that can't be written leaves the one it would replace
+            using (DbTransaction trans = db.BeginTransaction())
+            using (Database.Command cmd = db.CreateCommand(trans))
             {
                 List<string> columns = new List<string>();
                 foreach (XmlNode field in row.ChildNodes)
@@ -102,6 +105,7 @@ public static class ResourceImporter
                 try
                 {
                     cmd.ExecuteNonQuery();
+                    trans.Commit();
                     restored++;
                 }
                 catch (Exception ex)

@@ -69,6 +69,14 @@ namespace ResourceBlender.Tests
             Restore(site, xml, "$chkResApplications", null, "$chkResElements", null, "$chkResTemplates", null, "$chkResUsers", null);
             Assert.Equal("Translate Me!", Site.Query("SELECT translation FROM rb_resources WHERE resourceid = 20000 AND language = 'en-US'").Rows[0][0]);
             Assert.Equal(0, Site.Query("SELECT * FROM rb_elements WHERE elementname = 'WinTitle'").Rows.Count);
+
+            // A row that can't be written (its name is another element's) leaves the row with its id as it was
+            object id = Site.Query("SELECT id FROM rb_elements WHERE elementname = 'TranslateMe'").Rows[0][0];
+            File.WriteAllText(xml, "<resourceblender><elements><element><id>" + id + "</id><applicationid>HJ1556</applicationid><bundle>L49181</bundle>"
+                + "<elementname>ImAnElement</elementname><resourceid>20000</resourceid></element></elements></resourceblender>");
+            progress = Restore(site, xml, "$chkResApplications", null, "$chkResTemplates", null, "$chkResResources", null, "$chkResUsers", null);
+            Assert.Contains("class=\"error\"", progress);
+            Assert.Equal("TranslateMe", Site.Query("SELECT elementname FROM rb_elements WHERE id = " + id).Rows[0][0]);
         }
 
         [Fact]

@@ -151,14 +151,14 @@ public class Backup : LocalPage, IRequiresSessionState
         imgProgress.Visible = true;
         worker.Name = "RestoreWorker";
         worker.IsBackground = true;
-        worker.Start();
-        Session["worker"] = worker;
 
-        //Display interface elements
+        //Display interface elements, with the log that the restore process writes to
         List<ListItem> progLog = new List<ListItem>();
         progLog.Add(new ListItem(Resources.UIStrings.Starting));
         Session["log"] = progLog;
         Session["restoreDone"] = Boolean.FalseString;
+        worker.Start();
+        Session["worker"] = worker;
         tmrRestore.Enabled = true;
         btnStartRestore.Enabled = false;
     }
@@ -169,11 +169,12 @@ public class Backup : LocalPage, IRequiresSessionState
     private void StartRestore()
     {
         XmlDataDocument restoreFile = Session["restoreFile"] as XmlDataDocument;
+        Database database = null;
 
         try
         {
             //Open database connection
-            Database database = new Database();
+            database = new Database();
             database.OpenConnection();
 
             //Drop and recreate database, if requested. This will ensure database is empty and that zero IDs are kept.
@@ -203,6 +204,11 @@ public class Backup : LocalPage, IRequiresSessionState
             Session["restoreDone"] = Boolean.TrueString;
         }
         #endregion
+        finally
+        {
+            if (database != null)
+                database.CloseConnection();
+        }
 
         Thread worker = Session["worker"] as Thread;
         if (worker != null)
@@ -222,7 +228,8 @@ public class Backup : LocalPage, IRequiresSessionState
         if (error)
             logItem.Attributes.Add("class", "error");
 
-        progLog.Add(logItem);
+        lock (progLog)
+            progLog.Add(logItem);
     }
 
     /// <summary>
@@ -238,7 +245,8 @@ public class Backup : LocalPage, IRequiresSessionState
             if (log == null)
                 log = new List<ListItem>();
             else
-                lstProgress.Items.AddRange(log.ToArray());
+                lock (log)
+                    lstProgress.Items.AddRange(log.ToArray());
 
             //Stop timer if import is finished
             if (Boolean.Parse(Session["restoreDone"].ToString()))
