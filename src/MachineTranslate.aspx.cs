@@ -29,10 +29,10 @@ public partial class MachineTranslate : LocalPage
 
     Database db;
 
-    static Dictionary<int, PendingTranslation> resources = new Dictionary<int, PendingTranslation>();
-    static string sourceLanguage, sourceType, destinationLanguage, destinationType;
-    static bool overwriteExisting, verbose;
-    static ManualResetEvent[] translationsDone = null;
+    Dictionary<int, PendingTranslation> resources = new Dictionary<int, PendingTranslation>();
+    string sourceLanguage, sourceType, destinationLanguage, destinationType;
+    bool overwriteExisting, verbose;
+    ManualResetEvent[] translationsDone = null;
 
     static int minWorkerThreads, minIOThreads;
     static int maxWorkerThreads, maxIOThreads;
@@ -110,7 +110,7 @@ public partial class MachineTranslate : LocalPage
         if(radApplication.SelectedValue == null) {
             return;
         }
-        db = new Database();
+        Database db = new Database();
         db.OpenConnection();
 
         using (Database.Command cmd = db.CreateCommand()) {
@@ -309,7 +309,7 @@ public partial class MachineTranslate : LocalPage
                 cmd.AddParameterWithValue("@destLang", destinationLanguage);
 
                 // get count of unique resources meet criteria
-                cmd.CommandText = string.Format(queryCondition, "COUNT(*)", "");
+                cmd.CommandText = string.Format(queryCondition, "COUNT(DISTINCT r.resourceid)", "");
                 int totalNum = int.Parse(cmd.ExecuteScalar().ToString());
 
                 del(new StatusMessage(string.Format(Resources.UIStrings.FoundNumResourcesToTranslate, totalNum), StatusMessage.StatusMessageType.Status));
@@ -340,7 +340,7 @@ public partial class MachineTranslate : LocalPage
                 }
 
                 del(new StatusMessage(Resources.UIStrings.QueueingTranslations, StatusMessage.StatusMessageType.Status));
-                translationsDone = new ManualResetEvent[resources.Count];
+                translationsDone = new ManualResetEvent[resourceIndex];
 
                 foreach (KeyValuePair<int, PendingTranslation> pair in resources) {
                     if (ThreadPool.QueueUserWorkItem(DoTranslation, pair.Key)) {
@@ -358,11 +358,11 @@ public partial class MachineTranslate : LocalPage
                     throw new Exception(Resources.UIStrings.NoResourcesFoundTranslate);
                 }
 
-                // we must get the right instance since the above while loop only increments when readable
-                // which is not the case if there are no further records.
-                translationsDone = new ManualResetEvent[resourceIndex];
+                // the rows that could not be parsed have nothing to wait for
                 for (int i = 0; i < resourceIndex; i++) {
-                    translationsDone[i] = new ManualResetEvent(false);
+                    if (translationsDone[i] == null) {
+                        translationsDone[i] = new ManualResetEvent(true);
+                    }
                 }
             }
 
@@ -432,7 +432,7 @@ public partial class MachineTranslate : LocalPage
                         cmd.Parameters["@tID"].Value = pair.Key;
 
                         GoogleTranslator.TranslationResponse results = pair.Value.Translation;
-                        if (results.Status == 200) {
+                        if (results != null && results.Status == 200) {
                             try {
                                 cmd.Parameters["@trans"].Value = results.Data.TranslatedText;
                                 cmd.ExecuteNonQuery();
@@ -476,7 +476,7 @@ public partial class MachineTranslate : LocalPage
         }
     }
 
-    private static void DoTranslation(object obj) {
+    private void DoTranslation(object obj) {
         int resourceID = (int)obj;
 
         PendingTranslation pending;
@@ -508,13 +508,19 @@ public partial class MachineTranslate : LocalPage
 
     private void LogText(string text, bool error) {
         List<ListItem> log = Session["log"] as List<ListItem>;
+        if (log == null) {
+            log = new List<ListItem>();
+            Session["log"] = log;
+        }
 
         ListItem item = new ListItem(text);
         if (error) {
             item.Attributes.Add("class", "error");
         }
 
-        log.Add(item);
+        lock (log) {
+            log.Add(item);
+        }
     }
 
     protected void tmrProgress_Tick(object sender, EventArgs e) {
@@ -526,7 +532,9 @@ public partial class MachineTranslate : LocalPage
                 log = new List<ListItem>();
             }
             else {
-                lstProgress.Items.AddRange(log.ToArray());
+                lock (log) {
+                    lstProgress.Items.AddRange(log.ToArray());
+                }
             }
 
             if (bool.Parse(Session["workerDone"].ToString())) {

@@ -17,9 +17,19 @@ namespace ResourceBlender.Tests
         /// </summary>
         static string Translate(Site site, string ifExists, bool verbose)
         {
+            StartTranslation(site, ifExists, verbose, "de-DE", "de");
+            return WaitForTranslation(site);
+        }
+
+        static void StartTranslation(Site site, string ifExists, bool verbose, string language, string type)
+        {
             site.Get("/MachineTranslate.aspx");
-            site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", "de-DE", "$lstDestinationType", "de",
+            site.AsyncPostBack("$updRadApplication", "$btnStartTranslation", "$lstDestinationLanguage", language, "$lstDestinationType", type,
                 "$radIfExists", ifExists, "$chkVerbose", verbose ? "on" : null);
+        }
+
+        static string WaitForTranslation(Site site)
+        {
             for (int i = 0; i < 360 && site.Html.Contains("imgProgress"); i++)
             {
                 Thread.Sleep(500);
@@ -59,8 +69,10 @@ namespace ResourceBlender.Tests
         {
             Site site = Site.Installed();
             Site.Execute("DELETE FROM rb_resources WHERE language = 'de-DE'");
+            Site.Execute("INSERT INTO rb_elements (applicationid, bundle, elementname, resourceid) VALUES ('HJ1556', 'L49270', 'TranslateMeToo', 20000)");
 
             string progress = Translate(site, "leave", false);
+            Site.Execute("DELETE FROM rb_elements WHERE elementname = 'TranslateMeToo'");
             Assert.Contains("Found 5 resources to translate", progress);
             Assert.Contains("Translated 5 resources from English (United States) (as English) to German (Germany) (as German).", progress);
             DataTable german = German();
@@ -97,6 +109,38 @@ namespace ResourceBlender.Tests
             {
                 Site.Execute("DELETE FROM rb_elements WHERE resourceid >= 40000; DELETE FROM rb_resources WHERE resourceid >= 40000");
             }
+        }
+
+        [Fact]
+        public void TwoTranslationsAtOnceEachKeepTheirLanguage()
+        {
+            Site german = Site.Installed(), chinese = new Site();
+            Site.Execute("DELETE FROM rb_resources WHERE language IN ('de-DE', 'zh-TW')");
+            StartTranslation(german, "leave", false, "de-DE", "de");
+            StartTranslation(chinese, "leave", false, "zh-TW", "zh-TW");
+            try
+            {
+                Assert.Contains("Translated 5 resources", WaitForTranslation(german));
+                Assert.Contains("Translated 5 resources", WaitForTranslation(chinese));
+                Assert.All(German().Rows.Cast<DataRow>(), row => Assert.StartsWith("[de] ", (string)row["translation"]));
+                Assert.Equal(5, Site.Query("SELECT * FROM rb_resources WHERE language = 'zh-TW' AND translation LIKE '[zh-TW] %'").Rows.Count);
+            }
+            finally
+            {
+                Site.Execute("DELETE FROM rb_resources WHERE language = 'zh-TW'");
+            }
+        }
+
+        [Fact]
+        public void ApplicationThatIsGoneCanBeChosen()
+        {
+            Site site = Site.Installed();
+            Site.Execute("INSERT INTO rb_applications (id, displayname, name, defaultlanguage, languages) VALUES ('ZZ0001', 'Zz App', 'zzapp', 'en-US', 'en-US')");
+            site.Get("/MachineTranslate.aspx");
+            Site.Execute("DELETE FROM rb_applications WHERE id = 'ZZ0001'");
+            site.AsyncPostBack("$updRadApplication", "$radApplication$1", "$radApplication$0", null);
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Response.StatusCode);
+            Assert.Contains("lstProgress", site.Html);
         }
 
         [Fact]
