@@ -107,14 +107,14 @@ public class Database{
 	public void CheckConfig(){
 		switch(type){
 			case DatabaseType.SQLite:
-				string dbpath = WebConfigurationManager.AppSettings["dbpath"].ToString();
+				string dbpath = WebConfigurationManager.AppSettings["dbpath"] ?? String.Empty;
 				if(dbpath.Length == 0 || !File.Exists(dbpath))
 					throw new FileNotFoundException(String.Format(Resources.Errors.ErrorNumDescription, "460", Resources.Errors.SQLiteDbNotSpecifiedOrFound));
 				break;
 			default:
-				string dbhost = WebConfigurationManager.AppSettings["dbhost"].ToString().Trim();
-				string dbport = WebConfigurationManager.AppSettings["dbport"].ToString().Trim();
-				string dbdatabase = WebConfigurationManager.AppSettings["dbdatabase"].ToString().Trim();
+				string dbhost = (WebConfigurationManager.AppSettings["dbhost"] ?? String.Empty).Trim();
+				string dbport = (WebConfigurationManager.AppSettings["dbport"] ?? String.Empty).Trim();
+				string dbdatabase = (WebConfigurationManager.AppSettings["dbdatabase"] ?? String.Empty).Trim();
 				if(dbhost.Length == 0 || dbport.Length == 0 || dbdatabase.Length == 0)
 					throw new ArgumentException(String.Format(Resources.Errors.ErrorNumDescription, "461", Resources.Errors.NoDbCredentials));
 				break;
@@ -631,11 +631,11 @@ public class Database{
 	public static string GetConnectionString(DatabaseType type, string host, int port, string user, string pass, string database){
 		switch(type){
 			case DatabaseType.MySQL:
-				return String.Format("Server={0};Port={1};Database={2};User={3};Password={4};charset=utf8",
-					host, port, database, user, pass);
+				return new DbConnectionStringBuilder() { { "Server", host }, { "Port", port }, { "Database", database }, { "User", user },
+					{ "Password", pass }, { "charset", "utf8" } }.ConnectionString;
 			case DatabaseType.SQLServer:
-				return String.Format("Data Source={0},{1};Initial Catalog={2};User Id={3};Password={4};", 
-					host, port, database, user, pass);
+				return new DbConnectionStringBuilder() { { "Data Source", host + "," + port }, { "Initial Catalog", database }, { "User Id", user },
+					{ "Password", pass } }.ConnectionString;
 			default:
 				return String.Empty;
 		}

@@ -2,6 +2,7 @@ using System.Data;
 using System.IO;
 using System.Threading;
 using System.Xml;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace ResourceBlender.Tests
@@ -67,6 +68,9 @@ namespace ResourceBlender.Tests
 
             site.Get("/Admin/install.aspx");
             Assert.Equal("/Default.aspx", site.Path);
+
+            // A value holding the separator stays one value
+            Assert.Equal("pass;word", new MySqlConnectionStringBuilder(Database.GetConnectionString(Database.DatabaseType.MySQL, "127.0.0.1", 3306, "user", "pass;word", "db")).Password);
         }
 
         [Fact]

@@ -115,6 +115,7 @@ public partial class Install : LocalPage, IRequiresSessionState
                             // If the web.config alteration fails, set the admin password back to default
                             dbc.AddParameterWithValue("@pass", Utils.SaltPassword(admin1Password, defaultSalt));
                             dbc.ExecuteNonQuery();
+                            throw;
                         }
 
                         this.wzdInstall.ActiveStepIndex = 2;
@@ -191,6 +192,7 @@ public partial class Install : LocalPage, IRequiresSessionState
     protected void wzdInstall_NextButtonClick(object sender, WizardNavigationEventArgs e)
     {
         string salt = string.Empty;
+        Database db = null;
 
         try
         {
@@ -198,7 +200,6 @@ public partial class Install : LocalPage, IRequiresSessionState
             string conn = this.dbSelector.GetConnectionString();
             string tablePrefix = this.dbSelector.TablePrefix;
             ConnectionStringSettings databaseConn = null;
-            Database db;
 
             // Database setup
             switch (e.CurrentStepIndex)
@@ -339,6 +340,13 @@ public partial class Install : LocalPage, IRequiresSessionState
             this.lblError.Text = Resources.Errors.Error + ": " + Resources.Errors.CouldNotConnectDatabase + " - " + ex.Message;
             pnlError.Visible = true;
             e.Cancel = true;
+        }
+        finally
+        {
+            if (db != null)
+            {
+                db.CloseConnection();
+            }
         }
     }
 }
