@@ -22,6 +22,7 @@ namespace ResourceBlender.Tests
         public void ConcatExpressionJoinsResourceStringsAndLiterals()
         {
             Assert.Contains("<h1>Dashboard - ResourceBlender.NET</h1>", new Site().Get("/Default.aspx"));
+            Assert.Equal("Hello, world!", ExpressionBuilders.ConcatExpressionBuilder.Concat("'Hello, world', '!'"));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Compilation;
 using System.Web.UI;
@@ -15,7 +16,8 @@ namespace ExpressionBuilders {
 
         public static string Concat(string values) {
             var concatenated = new StringBuilder();
-            string[] valueItems = values.Split(',');
+            // commas inside a quoted literal belong to it
+            string[] valueItems = Regex.Split(values, ",(?=(?:[^']*'[^']*')*[^']*$)");
             foreach (var item in valueItems) {
                 string valueItem = item.Trim();
                 // handle string literals
